@@ -11,7 +11,7 @@ namespace WPFTest.Common.Lib
         /// BaseDirectory normally ends with a path separator, so the file name is appended without
         /// adding one.
         /// </summary>
-        public static string dllFullPath = runtimePath + "lvImage2bin_x64.dll";
+        public static string dllFullPath = runtimePath + dllFIle;
 
         public const string dllFIle = "lvImage2bin_x64.dll";
         public static  Delegate_FnLvImage2Bin FnLvImage2Bin;
@@ -27,10 +27,10 @@ namespace WPFTest.Common.Lib
         [UnmanagedFunctionPointer(CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         public delegate int Delegate_FnLvImages2Bin([MarshalAs(UnmanagedType.LPArray)] string[] image_path, [MarshalAs(UnmanagedType.LPArray)] string[] bin_path,int imageCount, CONVERT_PROCESS_CALLBACK cbCvProcess);
         private static CONVERT_PROCESS_CALLBACK callbackCvProcess;
-        [DllImport("lvImage2bin_x64.dll", EntryPoint = "lv_image2bin", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport(dllFIle, EntryPoint = "lv_image2bin", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         public static extern bool Lv_Image2bin([MarshalAs(UnmanagedType.LPStr)] string image_path, [MarshalAs(UnmanagedType.LPStr)] string bin_path, CONVERT_PROCESS_CALLBACK cbCvProcess);
 
-        [DllImport("lvImage2bin_x64.dll", EntryPoint = "lv_image2bin", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport(dllFIle, EntryPoint = "lv_image2bin", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         public static extern bool Lv_Images2bin([MarshalAs(UnmanagedType.LPStr)] string image_path, [MarshalAs(UnmanagedType.LPStr)] string bin_path, CONVERT_PROCESS_CALLBACK cbCvProcess);
 
        
